@@ -74,7 +74,8 @@ public class Game
 	private static string Describe(SpriteRenderer sprite)
 	{
 		Vector2 at = sprite.transform.position;
-		string text = string.Format(CultureInfo.InvariantCulture, "{0} ({1:0.##}, {2:0.##})", sprite.gameObject.name, at.x, at.y);
+		// rounded, and no "-0"
+		string text = string.Format(CultureInfo.InvariantCulture, "{0} ({1}, {2})", sprite.gameObject.name, Math.Round(at.x, 2) + 0.0, Math.Round(at.y, 2) + 0.0);
 		if (sprite.material.color.a < 1)
 			text += string.Format(CultureInfo.InvariantCulture, " alpha {0:0.##}", sprite.material.color.a);
 		Animator animator = sprite.GetComponent<Animator>();

@@ -74,4 +74,88 @@ public class GameTests
 			Assert.Contains("\n" + line + "\n", Type(game, "space"));
 		Assert.DoesNotContain("WHAT HAPPENED HERE?", Type(game, "space"));
 	}
+
+	// Picks the answer so many places down the list of the question the player faces
+	private static string Pick(Game game, int down)
+	{
+		Type(game, "space", "wait 2");
+		for (int i = 0; i < down; i++)
+			Type(game, "down");
+		return Type(game, "space");
+	}
+
+	[Fact]
+	public void PlayerWalksOneAxisAtATimeFacesItsWayAndIsStopped()
+	{
+		Game game = new Game();
+		Type(game, "space", "space");
+		Assert.Contains("PlayerAnimator (0, 0) |", Type(game, "right 30"));
+		Type(game, "space", "space", "space", "space", "space", "space");
+		Assert.Contains("PlayerAnimator (0.5, 0) IdleRight |", Type(game, "d 30"));
+		Assert.Contains("PlayerAnimator (0.5, 0.5) IdleUp |", Type(game, "w 30"));
+		for (int i = 0; i < 10; i++)
+			Application.Frame("left", "down");
+		for (int i = 0; i < 10; i++)
+			Application.Frame("s");
+		Animator animator = GameObject.FindWithTag("PlayerAnimator").GetComponent<Animator>();
+		Assert.Equal(true, animator.parameters["IsMoving"]);
+		Assert.Equal(false, animator.parameters["IdleUp"]);
+		Assert.Equal(-1f, animator.parameters["MoveVer"]);
+		Assert.Contains("PlayerAnimator (0.5, 0) IdleDown |", Type(game, "s 20"));
+		Assert.Contains("PlayerAnimator (0.53, 0) IdleRight |", Type(game, "right 60"));
+	}
+
+	[Fact]
+	public void FootstepsSoundWhileWalking()
+	{
+		Game game = Room();
+		Assert.Contains("footSteps x2", Type(game, "left 30"));
+		Assert.DoesNotContain("footSteps", Type(game, "wait 1"));
+	}
+
+	[Fact]
+	public void QuestionOpensWhenFacedAndAddsTheAnswerPicked()
+	{
+		Game game = Room("down");
+		string screen = Type(game, "right 60");
+		Assert.Contains("Exclamation (", screen);
+		Assert.Contains("exclamationSound", screen);
+		Assert.DoesNotContain("exclamationSound", Type(game, "left 1"));
+		Assert.DoesNotContain("cuchillo", Type(game, "space", "wait 2"));
+		screen = Type(game, "right 1", "space", "wait 2");
+		Assert.Contains("Fade (0, 0) alpha 0.65", screen);
+		Assert.Contains("¿Qué te hace pensar este cuchillo?\n> Alguien intentó atacarme\nLo usé contra alguien\nLos cuchillos me hablan\nCocinamos juntos anoche\n", screen);
+		Assert.Contains("selectSound", screen = Type(game, "up"));
+		Assert.Contains("\n> Cocinamos juntos anoche", screen);
+		Assert.Contains("\n> Alguien intentó atacarme", Type(game, "down"));
+		screen = Type(game, "down", "space");
+		Assert.Contains("confirmSound", screen);
+		Assert.Contains("Taxi: 200", screen);
+		Assert.DoesNotContain("cuchillo", screen);
+		Assert.DoesNotContain("Exclamation (", screen);
+		Assert.Contains("PlayerAnimator (0.03, 0)", Type(game, "left 30"));
+		screen = Type(game, "right 30", "space", "wait 2");
+		Assert.DoesNotContain("Exclamation", screen);
+		Assert.DoesNotContain("cuchillo", screen);
+	}
+
+	[Fact]
+	public void ViewableElementShowsItsSentenceWhenFaced()
+	{
+		Game game = Room();
+		Assert.DoesNotContain("A photo", Type(game, "space"));
+		string screen = Type(game, "down 60", "space");
+		Assert.Contains("Fade (0, 0) alpha 0.65", screen);
+		Assert.Contains("\nA photo of us two. We look so happy in it.\n", screen);
+		Assert.DoesNotContain("A photo", Type(game, "space"));
+		Assert.DoesNotContain("A photo", Type(game, "left 1", "space"));
+	}
+
+	[Fact]
+	public void ScoreDisplayShowsTheFiveScores()
+	{
+		Game game = Room();
+		Assert.Contains("Policia: 0 - Psicologo: 0 - Pareja: 0 - Pasota: 0 - Taxi: 0", Type(game, "right 60"));
+		Assert.Contains("Policia: 0 - Psicologo: 315 - Pareja: 0 - Pasota: 0 - Taxi: 0", Pick(game, 2));
+	}
 }
