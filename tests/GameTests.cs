@@ -158,4 +158,108 @@ public class GameTests
 		Assert.Contains("Policia: 0 - Psicologo: 0 - Pareja: 0 - Pasota: 0 - Taxi: 0", Type(game, "right 60"));
 		Assert.Contains("Policia: 0 - Psicologo: 315 - Pareja: 0 - Pasota: 0 - Taxi: 0", Pick(game, 2));
 	}
+
+	// Walks to the knife, the pills and the bottle in turn and picks so many places down each list
+	private static string AnswerAll(Game game, int knife, int pills, int bottle)
+	{
+		Type(game, "right 60");
+		Pick(game, knife);
+		Type(game, "left 120");
+		Pick(game, pills);
+		Type(game, "right 33", "up 60");
+		return Pick(game, bottle);
+	}
+
+	// Action, then time for the next line to type, until the Menu is back; returns all it printed
+	private static string PlayOn(Game game)
+	{
+		string all = "";
+		for (int i = 0; i < 20 && !all.Contains("== Menu"); i++)
+			all += game.Do("space") + game.Do("wait 7");
+		return all;
+	}
+
+	[Fact]
+	public void FlatPhoneBlinksAndShowsItIsEmpty()
+	{
+		Game game = Room();
+		Assert.Contains("EmptyBattery", Type(game, "wait 2"));
+		string screen = Type(game, "down 60", "right 30", "space");
+		Assert.Contains("shown meanwhile: EmptyMessage", screen);
+		Assert.Contains("noBattery", screen);
+		Assert.DoesNotContain("Exclamation", screen);
+	}
+
+	[Fact]
+	public void PhoneRingsWhenTheLastQuestionIsAnswered()
+	{
+		Game game = Room();
+		string screen = AnswerAll(game, 0, 0, 1);
+		Assert.Contains("Ringing", screen);
+		Assert.Contains("beepSound", screen);
+		Assert.Contains("Exclamation (", Type(game, "down 90", "right 30"));
+	}
+
+	[Fact]
+	public void CallPlaysTheEndingAndGoesBackToTheMenu()
+	{
+		Game game = Room();
+		AnswerAll(game, 0, 0, 0);
+		Assert.Contains("dialSound", Type(game, "down 90", "right 30", "space"));
+		string screen = Type(game, "left 30", "wait 7");
+		Assert.Contains("PlayerAnimator (0.52, -0.53)", screen);
+		Assert.Contains("\nGood morning...\n", screen);
+		Assert.Null(GameObject.Find("Music"));
+		string all = PlayOn(game);
+		string[] parts = { "\nPolice?\n", "\nCan you send me an officer?\n", "\n·Click·\n", "PoliceEnding (", "Thanks to the information", "policeAudio", "\nThis is what YOU HAVE SEEN", "Retry (", "== Menu" };
+		for (int i = 1; i < parts.Length; i++)
+			Assert.True(all.IndexOf(parts[i - 1]) < all.IndexOf(parts[i]), parts[i]);
+	}
+
+	// The ending chosen by the points of these answers: police, taxi, psychologist (or men in black from 630), couple, pasota
+	private static int Ending(params int[][] answers)
+	{
+		GameManager manager = new GameObject("GameManager").AddComponent<GameManager>();
+		foreach (int[] p in answers)
+			manager.AddAnswer(AnswerOf(p));
+		return manager.CalculateFinalAnswer();
+	}
+
+	private static Answer AnswerOf(int[] p)
+	{
+		Answer answer = new GameObject("Answer").AddComponent<Answer>();
+		answer.SetValues(p[0], p[1], p[2], p[3], p[4], "", null, 1);
+		return answer;
+	}
+
+	[Fact]
+	public void HighestScoreChoosesTheEnding()
+	{
+		Assert.Equal(0, Ending(new[] { 200, 0, 0, 0, 0 }));
+		Assert.Equal(1, Ending(new[] { 0, 315, 0, 0, 0 }, new[] { 0, 314, 0, 0, 0 }));
+		Assert.Equal(5, Ending(new[] { 0, 315, 0, 0, 0 }, new[] { 0, 315, 0, 0, 0 }));
+		Assert.Equal(2, Ending(new[] { 0, 0, 200, 0, 0 }));
+		Assert.Equal(3, Ending(new[] { 0, 0, 0, 200, 0 }));
+		Assert.Equal(4, Ending(new[] { 0, 0, 0, 0, 200 }));
+		// ties go to the first of police, psychologist, couple, pasota, taxi
+		Assert.Equal(0, Ending(new[] { 630, 630, 630, 630, 630 }));
+		Assert.Equal(5, Ending(new[] { 0, 630, 630, 630, 630 }));
+		Assert.Equal(2, Ending(new[] { 0, 0, 200, 200, 200 }));
+		Assert.Equal(3, Ending(new[] { 0, 0, 0, 200, 200 }));
+	}
+
+	[Fact]
+	public void SecondGameEndsByItsOwnAnswers()
+	{
+		Game game = Room();
+		AnswerAll(game, 0, 0, 0);
+		Type(game, "down 90", "right 30", "space", "wait 7");
+		PlayOn(game);
+		Type(game, "space", "space", "space", "space", "space", "space", "space");
+		AnswerAll(game, 1, 1, 1);
+		Type(game, "down 90", "right 30", "space", "wait 7");
+		string all = PlayOn(game);
+		Assert.Contains("TaxiEnding (", all);
+		Assert.Contains("\nI need to take a flight right now. As far as possible.\n", all);
+	}
 }

@@ -111,6 +111,7 @@ public class GameManager : MonoBehaviour {
 		// Load questions
 		nQuestions = FindObjectsOfType<Question>().Length;
 		this.answers = new List<Answer>(); // Restart question list
+		this._policia = this._psicologo = this._pareja = this._pasota = this._taxi = 0; // and the points
 	}
 
 	public void AddAnswer(Answer answer) {
