@@ -57,8 +57,6 @@ namespace UnityEngine
 
 		internal override bool destroyed => this.dead;
 
-		public bool activeSelf => this._active;
-
 		public bool activeInHierarchy => this._active && !this.dead && (this.transform.parent == null || this.transform.parent.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value)
@@ -201,11 +199,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction
-	{
-	}
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal float until;
 
@@ -216,7 +210,7 @@ namespace UnityEngine
 	}
 
 	// A routine runs at once up to its first yield, then once a frame when what it waits on is over
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal static List<Coroutine> running = new List<Coroutine>();
 		internal MonoBehaviour owner;
