@@ -221,15 +221,12 @@ public class GameTests
 	{
 		GameManager manager = new GameObject("GameManager").AddComponent<GameManager>();
 		foreach (int[] p in answers)
-			manager.AddAnswer(AnswerOf(p));
+		{
+			Answer answer = new GameObject("Answer").AddComponent<Answer>();
+			answer.SetValues(p[0], p[1], p[2], p[3], p[4], "", null, 1);
+			manager.AddAnswer(answer);
+		}
 		return manager.CalculateFinalAnswer();
-	}
-
-	private static Answer AnswerOf(int[] p)
-	{
-		Answer answer = new GameObject("Answer").AddComponent<Answer>();
-		answer.SetValues(p[0], p[1], p[2], p[3], p[4], "", null, 1);
-		return answer;
 	}
 
 	[Fact]
