@@ -17,7 +17,7 @@ public class Credits : MonoBehaviour
 
 	void Update () 
 	{
-		if(Input.GetButton("Action"))
+		if(Input.GetButtonDown("Action"))
 		{
 			Application.LoadLevel("Menu");
 		}

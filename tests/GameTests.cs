@@ -59,8 +59,9 @@ public class GameTests
 	[Fact]
 	public void CreditsShowAndActionGoesBackToTheMenu()
 	{
+		// Action still held as the credits open
 		Game game = new Game();
-		Assert.Contains("This is a game created by Example Studio for the Global Game Jam 2014", Type(game, "space", "s", "s", "space"));
+		Assert.Contains("This is a game created by Example Studio for the Global Game Jam 2014", Type(game, "space", "s", "s", "space 5"));
 		Assert.Contains("== Menu", Type(game, "space"));
 	}
 

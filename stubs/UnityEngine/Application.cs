@@ -139,8 +139,8 @@ namespace UnityEngine
 	// The game's base resolution
 	public static class Screen
 	{
-		public static int width => 512;
-		public static int height => 288;
+		public static int width { get { Object.NotConstructing("get_width"); return 512; } }
+		public static int height { get { Object.NotConstructing("get_height"); return 288; } }
 	}
 
 	// Logs to standard error, so that standard output is the screen

@@ -28,7 +28,19 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 
-		public static Object FindObjectOfType(Type type) => FindObjectsOfType<Component>().FirstOrDefault(type.IsInstanceOfType);
+		public static Object FindObjectOfType(Type type)
+		{
+			NotConstructing("FindObjectOfType");
+			return FindObjectsOfType<Component>().FirstOrDefault(type.IsInstanceOfType);
+		}
+
+		// Unity refuses its API to a component's constructor and field initializers
+		internal static bool constructing;
+		internal static void NotConstructing(string member)
+		{
+			if (constructing)
+				throw new InvalidOperationException(member + " is not allowed to be called from a MonoBehaviour constructor, call it in Awake or Start instead.");
+		}
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -67,7 +79,16 @@ namespace UnityEngine
 		// Runs the constructor, then Awake at once, or after the whole level while one is being built
 		public Component AddComponent(Type type)
 		{
-			Component component = (Component)Activator.CreateInstance(type, true);
+			constructing = true;
+			Component component;
+			try
+			{
+				component = (Component)Activator.CreateInstance(type, true);
+			}
+			finally
+			{
+				constructing = false;
+			}
 			component.gameObject = this;
 			this.components.Add(component);
 			if (Application.building)

@@ -26,7 +26,7 @@ public class GUIManager : MonoBehaviour {
 	public SpriteRenderer fade;
 
 	#region Singleton
-	GUIManager() {
+	void Awake() {
 		this.w = Screen.width;
 		this.h = Screen.height;
 
