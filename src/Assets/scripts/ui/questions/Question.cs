@@ -71,41 +71,41 @@ public class Question : MonoBehaviour {
 		
 		// Read first line, it holds the question's title
 		string fileLine = fileReader.ReadLine();
-		string[] vectorT = fileLine.Split(';');
+		string[] columns = fileLine.Split(';');
 		// Ignore elements from 0 to 4, use the current language's column as title
-		string myQuestionR = vectorT[(int)GameManager.instance.currentLanguage + GameManager.instance.posibleEnds];
-		this._question = new TypedString(myQuestionR.Substring(1, myQuestionR.Length - 2));
+		string title = columns[(int)GameManager.instance.currentLanguage + GameManager.instance.posibleEnds];
+		this._question = new TypedString(title.Substring(1, title.Length - 2));
 
 		// Read the rest of the lines
-		int os = 1;
+		int position = 1;
 		while ((fileLine = fileReader.ReadLine()) != null) {
 			
-			vectorT = fileLine.Split(';');
+			columns = fileLine.Split(';');
 			GameObject tAnswer = new GameObject("Answer");
 			tAnswer.transform.parent = this.transform;
 			
-			string label = vectorT[(int)GameManager.instance.currentLanguage + GameManager.instance.posibleEnds];
+			string label = columns[(int)GameManager.instance.currentLanguage + GameManager.instance.posibleEnds];
 			label = label.Substring(1, label.Length-2);
 
 			tAnswer.AddComponent<Answer>().SetValues(
-					Convert.ToInt32("0" + vectorT[0]), // We have added an 0 so it can try to convert an empty string ""
-					Convert.ToInt32("0" + vectorT[1]),
-					Convert.ToInt32("0" + vectorT[2]), 
-					Convert.ToInt32("0" + vectorT[3]), 
-					Convert.ToInt32("0" + vectorT[4]),
+					Convert.ToInt32("0" + columns[0]), // We have added an 0 so it can try to convert an empty string ""
+					Convert.ToInt32("0" + columns[1]),
+					Convert.ToInt32("0" + columns[2]), 
+					Convert.ToInt32("0" + columns[3]), 
+					Convert.ToInt32("0" + columns[4]),
 					label, // Ignoring first 5, use the current language's column as label
 					this,
-					os);
+					position);
 			
 			this._answers.Add(tAnswer.GetComponent<Answer>());
 			
 			tAnswer.GetComponent<Answer>().enabled = false;
 
-			if (os == 1) {
+			if (position == 1) {
 				tAnswer.GetComponent<Answer>().selected = true;
 			}
 
-			os++;
+			position++;
 		}
 		this._currentAnswer = 0;
 		this.mainCharView = GameObject.FindWithTag("Player").GetComponent<MainCharView>();
