@@ -8,9 +8,9 @@ public class TypedString : MonoBehaviour
 	private float _typeTime = 0.03f;
 	private AudioClip _sound = GameManager.instance.typeSound;
 
-	public TypedString(string t)
+	public TypedString(string text)
 	{
-		this._text = t;
+		this._text = text;
 		this._letterByLetter = string.Empty;
 	}
 

@@ -36,7 +36,7 @@ public class GUIManager : MonoBehaviour {
 		this.fontSize = this._originalFontSize * this.w / this._originalW;
 		this.mLeft = this._originalMarginLeft * this.w / this._originalW;
 		this.rWidth = (this._originalW - (2 * this._originalMarginLeft)) * this.w / this._originalW;
-		this.lHeight = this._originaLabelHeight * this.w / this._originalW;
+		this.lHeight = this._originalLabelHeight * this.w / this._originalW;
 
 		// Set skin
 		GameManager.instance.guiSkin.label.fontSize = this.fontSize;
@@ -107,7 +107,7 @@ public class GUIManager : MonoBehaviour {
 	private int _originalMarginLeft = 40; // relative to 512x288
 	
 	// Default response height
-	private int _originaLabelHeight = 42; // relative to 512x288
+	private int _originalLabelHeight = 42; // relative to 512x288
 	
 	// Deafult font size
 	private int _originalFontSize = 14; // relative to 512x288
