@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Each job played through the host's levels, as a player types it
+// Each part of the game played through the host's levels, as a player types it
 public class GameTests
 {
 	// Types each line and returns what the game printed after the last
